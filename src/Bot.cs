@@ -40,9 +40,8 @@ namespace TicTacToe.Models
             var rnd = new Random(DateTime.Now.Millisecond);
             Thread.Sleep(1000);
 
-            // One pass over all cells checks both a winning move and a needed block for each cell.
-            // A lower cell that needs blocking therefore takes priority over a higher cell that
-            // wins.
+            // All cells are checked for a winning move first, and only then for a needed block, so
+            // a move that wins at once takes priority over any block.
             for (int i = 0; i < 9; i++)
             {
                 var nc = current.Step(i, side); //Проверяем возможность выигрыша через 1 ход
@@ -54,13 +53,15 @@ namespace TicTacToe.Models
                     if (factor == double.MaxValue || factor == double.MinValue)
                         return current.Step(i, side);
                 }
-
-                nc = current.Step(i, othSide); //Проверяем необходимость блокировки
+            }
+            for (int i = 0; i < 9; i++)
+            {
+                var nc = current.Step(i, othSide); //Проверяем необходимость блокировки
                 if (nc != null)
                 {
                     var factor = table[nc.Index];
                     if (factor == double.MaxValue || factor == double.MinValue)
-                        return nc;
+                        return current.Step(i, side);
                 }
             }
 

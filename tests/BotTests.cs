@@ -16,6 +16,23 @@ namespace TicTacToe.Tests
         }
 
         [Fact]
+        public void StepTakesWinBeforeLowerBlock()
+        {
+            var abort = false;
+            var next = new Bot(NewTable(), 1).Step(Board("OO.XX...."), ref abort);
+            Assert.Equal("O,O, |X,X,X| , , ", next.ToString());
+        }
+
+        [Theory]
+        [InlineData(1, "OO..X...X", "O,O,X| ,X, | , ,X")]
+        [InlineData(2, "XX..O....", "X,X,O| ,O, | , , ")]
+        public void StepBlocksWithOwnMark(byte side, string board, string expected)
+        {
+            var abort = false;
+            Assert.Equal(expected, new Bot(NewTable(), side).Step(Board(board), ref abort).ToString());
+        }
+
+        [Fact]
         public void StepTakesBestScoreForItsSide()
         {
             var table = NewTable();
