@@ -13,7 +13,7 @@ namespace TicTacToe.Models
             get => priorities[i];
 
             // Every write goes straight to disk at offset i*8, so the file always matches memory.
-            set { priorities[i] = value; data.Position = i * 8; data.Write(BitConverter.GetBytes(value), 0, 8); }
+            set { priorities[i] = value; data.Position = i * 8; data.Write(BitConverter.GetBytes(value), 0, 8); data.Flush(); }
         }
 
         public const int len = 3 * 3 * 3 * 3 * 3 * 3 * 3 * 3 * 3;
@@ -39,6 +39,7 @@ namespace TicTacToe.Models
                 data = File.Open(path, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                 for (int i = 0; i < len; i++)
                     data.Write(BitConverter.GetBytes(priorities[i]), 0, 8);
+                data.Flush();
             }
         }
 

@@ -18,6 +18,20 @@ namespace TicTacToe.Tests
         }
 
         [Fact]
+        public void ScoreSetReachesFile()
+        {
+            var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "priorities.dat");
+            var table = new PriorityTable(path);
+            table[6561] = 0.25;
+
+            using var file = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            var bytes = new byte[PriorityTable.len * 8];
+            Assert.Equal(bytes.Length, file.Length);
+            file.ReadExactly(bytes);
+            Assert.Equal(0.25, BitConverter.ToDouble(bytes, 6561 * 8));
+        }
+
+        [Fact]
         public void ExistingFileIsReadBack()
         {
             var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "priorities.dat");
