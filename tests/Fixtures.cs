@@ -6,11 +6,16 @@ namespace TicTacToe.Tests
     internal static class Fixtures
     {
         /// <summary>
-        /// A fresh table on a new file in a folder of its own.
+        /// A path that no file holds yet, in a folder of its own.
         /// </summary>
+        public static string NewPath()
+        {
+            return Path.Combine(Directory.CreateTempSubdirectory().FullName, "priorities.dat");
+        }
+
         public static PriorityTable NewTable()
         {
-            return new PriorityTable(Path.Combine(Directory.CreateTempSubdirectory().FullName, "priorities.dat"));
+            return new PriorityTable(NewPath());
         }
 
         /// <summary>

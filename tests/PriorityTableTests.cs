@@ -20,7 +20,7 @@ namespace TicTacToe.Tests
         [Fact]
         public void ScoreSetReachesFile()
         {
-            var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "priorities.dat");
+            var path = NewPath();
             var table = new PriorityTable(path);
             table[6561] = 0.25;
 
@@ -34,7 +34,7 @@ namespace TicTacToe.Tests
         [Fact]
         public void ExistingFileIsReadBack()
         {
-            var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "priorities.dat");
+            var path = NewPath();
             var bytes = new byte[PriorityTable.len * 8];
             BitConverter.GetBytes(0.25).CopyTo(bytes, 6561 * 8);
             BitConverter.GetBytes(-0.1).CopyTo(bytes, (PriorityTable.len - 1) * 8);
