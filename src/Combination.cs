@@ -15,7 +15,7 @@ namespace TicTacToe.Models
         const char X = 'X';
         const char O = 'O';
 
-        char[] ss = new char[] { Space, X, O };
+        char[] symbols = new char[] { Space, X, O };
 
         Combination(byte[] data)
         {
@@ -74,9 +74,9 @@ namespace TicTacToe.Models
 
             //Проверку конца игры не проводим, потому что нужно принять ход
 
-            var nd = (byte[])field.Clone();
-            nd[i] = side;
-            return new Combination(nd);
+            var newField = (byte[])field.Clone();
+            newField[i] = side;
+            return new Combination(newField);
         }
 
         /// <summary>
@@ -99,10 +99,10 @@ namespace TicTacToe.Models
 
         public override string ToString()
         {
-            return $"{s(0)},{s(1)},{s(2)}|{s(3)},{s(4)},{s(5)}|{s(6)},{s(7)},{s(8)}";
+            return $"{Symbol(0)},{Symbol(1)},{Symbol(2)}|{Symbol(3)},{Symbol(4)},{Symbol(5)}|{Symbol(6)},{Symbol(7)},{Symbol(8)}";
         }
 
-        char s(int i) => ss[this[i]];
+        char Symbol(int i) => symbols[this[i]];
 
         public byte this[int i]
         {
