@@ -7,14 +7,14 @@ namespace TicTacToe.Models
     public class Bot : IPlayer
     {
         private readonly PriorityTable table;
-        private readonly byte side, othSide;
+        private readonly byte side, otherSide;
         private readonly int mult = 1;
 
         public Bot(PriorityTable table, byte side)
         {
             this.table = table;
             this.side = side;
-            othSide = (byte)(side == 1 ? 2 : 1);
+            otherSide = (byte)(side == 1 ? 2 : 1);
             //Пусть компьютер всегда ходит за Х, тогда мы должны рассчитывать приоритет ходов как для Х.
             //Если нет - нужно инвертировать приоритет, считая, что выигрышные ходы - это минимальные, а ничья/проиграш - это большие.
             if (side == 2)
@@ -25,13 +25,13 @@ namespace TicTacToe.Models
         /// Infinite scores mark finished positions, so they are shown as symbols instead of huge
         /// numbers.
         /// </summary>
-        public string ConvertPriority(double prio)
+        public string ConvertPriority(double priority)
         {
-            if (prio == double.MaxValue)
+            if (priority == double.MaxValue)
                 return "∞";
-            if (prio == double.MinValue)
+            if (priority == double.MinValue)
                 return "-∞";
-            return prio.ToString("0.00");
+            return priority.ToString("0.00");
         }
 
         public Combination Step(Combination current, ref bool abort)
@@ -56,7 +56,7 @@ namespace TicTacToe.Models
             }
             for (int i = 0; i < 9; i++)
             {
-                var nc = current.Step(i, othSide); //Проверяем необходимость блокировки
+                var nc = current.Step(i, otherSide); //Проверяем необходимость блокировки
                 if (nc != null)
                 {
                     var factor = table[nc.Index];
