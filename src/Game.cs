@@ -60,7 +60,7 @@ namespace TicTacToe.Models
             if (winner != 0)
             {
                 // Indexes are taken before locking, so the lock only covers the table writes.
-                var stp = steps.Select(s => s.Index).ToList();
+                var indexes = steps.Select(s => s.Index).ToList();
                 // Writes go through the table's file stream, so other users of the same table must
                 // lock on it as well.
                 lock (priorityTable)
@@ -69,10 +69,10 @@ namespace TicTacToe.Models
                     // For example, a score of 0.00 becomes 0.05 after one X win.
                     if (winner == 1)
                     {
-                        stp.ForEach(i => priorityTable[i] += A);
+                        indexes.ForEach(i => priorityTable[i] += A);
                     }
                     else
-                        stp.ForEach(i => priorityTable[i] -= A);
+                        indexes.ForEach(i => priorityTable[i] -= A);
                 }
             }
 
