@@ -26,7 +26,7 @@ namespace TicTacToe.Models
                 while (UserInput == -1)
                 {
                     if (abort)
-                        throw new System.Exception("Aborted");
+                        throw new Exception("Aborted");
                     Thread.Sleep(50);
                 }
                 var nc = current.Step(UserInput, side);
